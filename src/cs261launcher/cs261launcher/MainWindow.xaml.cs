@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Net;
+using System.Configuration;
 using System.IO;
 using System.Reflection;
 using System.Diagnostics;
@@ -49,7 +50,7 @@ namespace cs261launcher
         private void Button_Click(object sender, RoutedEventArgs e)
         {  
             //Make HTTP connection
-            WebRequest request = WebRequest.Create("https://launcher-login.example/api/v1/users/login");
+            WebRequest request = WebRequest.Create(ConfigurationManager.AppSettings["LoginUrl"]);
             request.Method = "POST";
             //Set content type
             request.ContentType = "application/x-www-form-urlencoded";
