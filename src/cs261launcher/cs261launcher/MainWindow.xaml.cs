@@ -60,12 +60,22 @@ namespace cs261launcher
 
             byte[] byteArray = Encoding.ASCII.GetBytes(q);
             request.ContentLength = byteArray.Length;
-            Stream dataStream = request.GetRequestStream();
-            dataStream.Write(byteArray, 0, byteArray.Length);
-            dataStream.Close();
+            WebResponse response;
+            try
+            {
+                Stream dataStream = request.GetRequestStream();
+                dataStream.Write(byteArray, 0, byteArray.Length);
+                dataStream.Close();
 
-            //Get response
-            WebResponse response = request.GetResponse();
+                //Get response
+                response = request.GetResponse();
+            }
+            catch (WebException ex)
+            {
+                //Server unreachable or error status
+                MessageBox.Show(ex.Message);
+                return;
+            }
             Stream s = response.GetResponseStream();
             byte[] StreamToByte;
             using (MemoryStream memoryStream = new MemoryStream())
@@ -90,13 +100,13 @@ namespace cs261launcher
                     String arguments = "c \"" + (username ?? "").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
 
                     //Get local path
-                    String path = System.IO.Path.GetDirectoryName(Assembly.GetAssembly(typeof(MainWindow)).CodeBase);
+                    String path = System.IO.Path.GetDirectoryName(Assembly.GetAssembly(typeof(MainWindow)).Location);
 
                     //Local to UDP Interface
                     String path2 = path + "\\261UDPInterface.exe";
 
                     //Local to pass to UDP Interface
-                    String path3 = path2 + "\\";
+                    String path3 = path2;
 
                     Process.Start(path3, arguments);
                     Environment.Exit(0);
