@@ -103,12 +103,9 @@ namespace cs261launcher
                     String path = System.IO.Path.GetDirectoryName(Assembly.GetAssembly(typeof(MainWindow)).Location);
 
                     //Local to UDP Interface
-                    String path2 = path + "\\261UDPInterface.exe";
+                    String interfacePath = path + "\\261UDPInterface.exe";
 
-                    //Local to pass to UDP Interface
-                    String path3 = path2;
-
-                    Process.Start(path3, arguments);
+                    Process.Start(interfacePath, arguments);
                     Environment.Exit(0);
 
                 }
