@@ -83,10 +83,9 @@ namespace cs261launcher
                 s.CopyTo(memoryStream);
                 StreamToByte = memoryStream.ToArray();
             }
-            char[] ByteToChar_ret = ByteToChar(StreamToByte);
 
             //Create string with response
-            string response_string = new string(ByteToChar_ret);
+            string response_string = new string(ByteToChar(StreamToByte));
 
             //Create object of response
             LoginResponse local_res = JsonConvert.DeserializeObject<LoginResponse>(response_string);
