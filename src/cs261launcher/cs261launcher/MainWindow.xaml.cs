@@ -77,15 +77,15 @@ namespace cs261launcher
                 return;
             }
             Stream s = response.GetResponseStream();
-            byte[] StreamToByte;
+            byte[] responseBytes;
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 s.CopyTo(memoryStream);
-                StreamToByte = memoryStream.ToArray();
+                responseBytes = memoryStream.ToArray();
             }
 
             //Create string with response
-            string response_string = new string(ByteToChar(StreamToByte));
+            string response_string = new string(ByteToChar(responseBytes));
 
             //Create object of response
             LoginResponse local_res = JsonConvert.DeserializeObject<LoginResponse>(response_string);
